@@ -60,8 +60,8 @@ namespace dwmLib
         #region Members
 
         /// <summary>
-        /// Entries are keyed by window handle and are never removed here, so a form always gets
-        /// back the same settings object.
+        /// Entries are keyed by window handle and removed when that window is destroyed, so a form
+        /// gets back the same settings object while its window lives.
         /// </summary>
         Dictionary<IntPtr, GlassSettings> _settingsMap = new Dictionary<IntPtr, GlassSettings>();
 
@@ -80,7 +80,12 @@ namespace dwmLib
                 // Reading form.Handle creates the window handle if it does not exist yet, so the
                 // form has a handle as soon as it is looked up.
                 if (!_settingsMap.ContainsKey(form.Handle))
-                    _settingsMap[form.Handle] = new GlassSettings(form);
+                {
+                    IntPtr handle = form.Handle;
+                    _settingsMap[handle] = new GlassSettings(form);
+                    // A recreated or reused handle then gets new settings, and closed forms are let go
+                    form.HandleDestroyed += delegate { _settingsMap.Remove(handle); };
+                }
 
                 return _settingsMap[form.Handle];
             }
@@ -176,19 +181,19 @@ namespace dwmLib
             if (!Dwm.DwmAvailable)
                 return;
 
-            // stop handling painting the form ourselves
-            if (_form != null)
-            {
-                _form.Paint -= new PaintEventHandler(OnPaint);
-                _form.Resize -= new EventHandler(OnResize);
-            }
-
             // Extending with zero margins draws the frame back to its normal size. When
             // composition is off, only the stored value is reset.
             if (Enabled)
                 Extend(DwmMargins.None);
             else
                 _margins = DwmMargins.None;
+
+            // stop handling painting the form ourselves, after Extend has added the handlers again
+            if (_form != null)
+            {
+                _form.Paint -= new PaintEventHandler(OnPaint);
+                _form.Resize -= new EventHandler(OnResize);
+            }
         }
 
         public bool ExtendedAreaIsDragable

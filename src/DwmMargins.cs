@@ -69,10 +69,12 @@ namespace dwmLib
             get { return Equals(EntireWindow); }
             set
             {
-                LeftWidth = EntireWindow.LeftWidth; 
-                TopHeight = EntireWindow.TopHeight; 
-                RightWidth = EntireWindow.RightWidth; 
-                BottomHeight = EntireWindow.BottomHeight; 
+                // False turns whole-window mode off with no margins; other margins stay as they are.
+                DwmMargins margins = value ? EntireWindow : (IsEntireWindow ? None : this);
+                LeftWidth = margins.LeftWidth; 
+                TopHeight = margins.TopHeight; 
+                RightWidth = margins.RightWidth; 
+                BottomHeight = margins.BottomHeight; 
             }
         }
 

@@ -17,6 +17,13 @@ namespace dwmLib.Tests
             DwmMargins margins = new DwmMargins(0, 0, 40, 0);
             margins.IsEntireWindow = true;
             Assert.True(margins == DwmMargins.EntireWindow);
+
+            // Clearing it leaves no margins, and leaves other margins alone
+            margins.IsEntireWindow = false;
+            Assert.Equal(DwmMargins.None, margins);
+            margins = new DwmMargins(0, 0, 40, 0);
+            margins.IsEntireWindow = false;
+            Assert.Equal(new DwmMargins(0, 0, 40, 0), margins);
         }
 
         [Fact]
