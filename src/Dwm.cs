@@ -29,7 +29,7 @@ namespace dwmLib
         {
             set
             {
-                // Without this check, the call into DwmApi is skipped on systems where
+                // With this check, the call into DwmApi is skipped on systems where
                 // DwmAvailable is false, and the setter then does nothing.
                 if (DwmAvailable)
                     Api.DwmEnableComposition(value);
